@@ -1,0 +1,60 @@
+// Drives the game through the example's own scenes and typed commands, with the game's statics
+// put back as a new start of the program would have them.
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	public sealed class Game
+	{
+		readonly StringWriter output = new StringWriter();
+		public readonly Session Session;
+
+		public Game(int seed = 1, bool play = true)
+		{
+			CombatHandler.GameOver();
+			CombatHandler.currentPlayerActions = 0;
+			ArtifactChest.allArtifacts.Clear();
+			UndeadAbomination.corpses.Clear();
+			PlayerInput.targetSkill = null;
+			Character.processTurn = null;
+			Session = new Session(seed, output);
+			if (play)
+				Do("gui Play");
+		}
+
+		/// <summary>Runs the commands and returns what they printed.</summary>
+		public string Do(params string[] commands)
+		{
+			int start = output.GetStringBuilder().Length;
+			foreach (string c in commands)
+				Session.Run(c);
+			return output.ToString().Substring(start);
+		}
+
+		public static string At(Vector3 p) { return string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.x, p.y); }
+
+		public string Tap(Vector3 p) { return Do("tap " + At(p)); }
+
+		public Character Hero { get { return GameObject.FindGameObjectWithTag("Player").GetComponent<Character>(); } }
+
+		public static Room RoomAt(Vector3 p)
+		{
+			return Object.FindObjectsOfType<Room>().FirstOrDefault(r => Vector3.Distance(r.transform.position, p) < 0.1f);
+		}
+
+		/// <summary>Takes away every wall of the rooms around p (through Room.GenerateDungeon).</summary>
+		public static void OpenAround(Vector3 p)
+		{
+			foreach (Room r in Object.FindObjectsOfType<Room>())
+				if (Vector3.Distance(r.transform.position, p) < 1.5f)
+					r.GenerateDungeon(0);
+		}
+	}
+}
