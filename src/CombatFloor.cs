@@ -162,6 +162,7 @@ public class CombatFloor : MonoBehaviour {
 		SpawnElement (stairsPrefab);
 		SpawnElement (chestPrefab);
 		SpawnElement (itemChestPrefab);
+		SpawnWallTrap (lockTrapPrefab);
 	}
 	
 }
