@@ -88,6 +88,7 @@ public class Character : MonoBehaviour
     public void TakeDamage(int value, Character damageDealer, bool skillResponce)
     {
         // Health stays in 0 to maxHealth. A negative value heals, but never past maxHealth.
+        int previousHealth = currentHealth;
         currentHealth = Mathf.Clamp(currentHealth - value, 0, maxHealth);       //Recalculate character health, clamping result value
 
         // Damage passed with skillResponce false skips the reaction handlers, so skill-dealt
@@ -96,8 +97,8 @@ public class Character : MonoBehaviour
             processTakingDamage(damageDealer);
 
         // The corpse falls back to this transform when no prefab is set, so deathAction always
-        // gets a Transform.
-        if (currentHealth == 0)
+        // gets a Transform. Death runs once, on the hit that brings health down to 0.
+        if (currentHealth == 0 && previousHealth > 0)
         {
             Transform corpse;
             if (corpsePrefab != null)
