@@ -221,7 +221,7 @@ public class Enemy : MonoBehaviour {
 			}
 			else {
 				Vector3 diff = (room.transform.position - transform.position).normalized;
-				Mover.StartMovement (transform, room.position + diff, false);
+				Mover.StartMovement (transform, transform.position + diff, false);
 			}
 		}
 		currentActions--;
