@@ -25,9 +25,13 @@ public class Chest : MonoBehaviour {
 	[HideInInspector]
 	public int chance;
 
+	// Rolled before any Start, so the hero's TrapDetection and LuckyLoot see the real roll.
+	void Awake () {
+		chance = Random.Range (0, 100);
+	}
+
 	// Use this for initialization
 	void Start () {
-		chance = Random.Range (0, 100);
 		// Scales with floor, e.g. floor 2 gives 60 plus 0..21.
 		reward = baseGold*CombatHandler.floor + Random.Range (0, (goldDeviation+1)*CombatHandler.floor);
 		hero = GameObject.FindGameObjectWithTag ("Player").GetComponent<Character> ();
