@@ -38,6 +38,10 @@ public class Chest : MonoBehaviour {
 		if (hero.GetComponent<TrapDetection>() && chance < damageChance) {
 			GetComponent<SpriteRenderer>().sprite = trappedChest;
 		}
+		// LuckyLoot disarms only the chests that exist when it starts; later ones check for it here.
+		if (hero.passiveSkills.Exists(skill => skill is LuckyLoot) && chance < damageChance) {
+			DisarmChest();
+		}
 	}
 	
 	void OpenChest ()
