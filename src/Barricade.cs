@@ -30,6 +30,9 @@ public class Barricade : TargetSkill {
 		if (target) {
 			blockIsActive = true;
 			blockDirection = (target.position - transform.position).normalized;
+			// The block lasts while the hero stays here; TurnAction ends it once the hero moves.
+			blockPosition = transform.position;
+			Character.processTurn += TurnAction;
 			// Subscribes on every successful cast; each cast adds another handler.
 			character.processTakingDamage += DefenseAction;
 			return true;
