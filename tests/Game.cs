@@ -49,6 +49,25 @@ namespace Tests
 			return Object.FindObjectsOfType<Room>().FirstOrDefault(r => Vector3.Distance(r.transform.position, p) < 0.1f);
 		}
 
+		public static Vector3[] Directions = { new Vector3(1, 0), new Vector3(-1, 0), new Vector3(0, 1), new Vector3(0, -1) };
+
+		/// <summary>A direction in which the next steps rooms from p exist and hold nobody.</summary>
+		public static Vector3 FreeLine(Vector3 p, int steps, params Vector3[] among)
+		{
+			return (among.Length > 0 ? among : Directions).First(d => Enumerable.Range(1, steps).All(k => RoomAt(p + d * k) && !RoomAt(p + d * k).content));
+		}
+
+		/// <summary>Moves an enemy into the room at p (setting its position, as Blink does) and makes it the next to act.</summary>
+		public Enemy PlaceEnemy(Vector3 p)
+		{
+			Enemy e = CombatHandler.enemyQueue[0];
+			e.transform.position = p;
+			CombatHandler.enemyQueue.Remove(e);
+			CombatHandler.enemyQueue.Add(e);
+			Session.Frames(1);
+			return e;
+		}
+
 		/// <summary>Takes away every wall of the rooms around p (through Room.GenerateDungeon).</summary>
 		public static void OpenAround(Vector3 p)
 		{
