@@ -18,7 +18,7 @@ namespace Example
 
 		readonly TextWriter output;
 		readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
-		string scene;
+		int sceneLoads;
 
 		public bool Ended { get; private set; }
 
@@ -161,10 +161,10 @@ namespace Example
 			for (int i = 0; i < count && !Ended; i++)
 			{
 				Host.Frame(Step);
-				if (Host.LoadedScene != scene)
+				if (Host.SceneLoads != sceneLoads)
 				{
-					scene = Host.LoadedScene;
-					output.WriteLine("Scene: " + scene);
+					sceneLoads = Host.SceneLoads;
+					output.WriteLine("Scene: " + Host.LoadedScene);
 				}
 				PrintTexts();
 				if (Host.QuitRequested)

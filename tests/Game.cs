@@ -38,6 +38,8 @@ namespace Tests
 			return output.ToString().Substring(start);
 		}
 
+		public string Output { get { return output.ToString(); } }
+
 		public static string At(Vector3 p) { return string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.x, p.y); }
 
 		public string Tap(Vector3 p) { return Do("tap " + At(p)); }
@@ -49,6 +51,12 @@ namespace Tests
 			return Object.FindObjectsOfType<Room>().FirstOrDefault(r => Vector3.Distance(r.transform.position, p) < 0.1f);
 		}
 
+		/// <summary>The live component of that object name, as the scene made it.</summary>
+		public static T Named<T>(string objectName) where T : Component
+		{
+			return Host.LiveComponents<T>().First(c => c.name == objectName);
+		}
+
 		public static Vector3[] Directions = { new Vector3(1, 0), new Vector3(-1, 0), new Vector3(0, 1), new Vector3(0, -1) };
 
 		/// <summary>A direction in which the next steps rooms from p exist and hold nobody.</summary>
@@ -58,14 +66,20 @@ namespace Tests
 		}
 
 		/// <summary>Moves an enemy into the room at p (setting its position, as Blink does) and makes it the next to act.</summary>
+		/// <remarks>It takes an enemy with one action that walks as walls let it, where there is one.</remarks>
 		public Enemy PlaceEnemy(Vector3 p)
 		{
-			Enemy e = CombatHandler.enemyQueue[0];
+			Enemy e = CombatHandler.enemyQueue.OrderBy(x => x.maxActions > 1 || x.ignoreWalls).First();
 			e.transform.position = p;
-			CombatHandler.enemyQueue.Remove(e);
-			CombatHandler.enemyQueue.Add(e);
+			ActsNext(e);
 			Session.Frames(1);
 			return e;
+		}
+
+		public static void ActsNext(Enemy e)
+		{
+			CombatHandler.enemyQueue.Remove(e);
+			CombatHandler.enemyQueue.Add(e);
 		}
 
 		/// <summary>Takes away every wall of the rooms around p (through Room.GenerateDungeon).</summary>
