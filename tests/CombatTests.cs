@@ -122,5 +122,33 @@ namespace Tests
 			Assert.Equal(270f, room.transform.eulerAngles.z, 3);
 			Assert.Contains("Mode/Label: A", game.Do("press Mode"));
 		}
+	
+		[Fact]
+		public void LockTrapsComeInAPairOnNeighbouringRoomsAndLockBothOnceTurnedTogether()
+		{
+			Game game = new Game(seed: 3);
+			LockTrap[] traps = Object.FindObjectsOfType<LockTrap>();
+			Assert.Equal(2, traps.Length);
+			Assert.Same(traps[1], traps[0].pairedTrap);
+			Assert.Same(traps[0], traps[1].pairedTrap);
+			Room a = traps[0].room, b = traps[1].room;
+			Assert.Contains(traps[0].transform.parent, a.walls);
+			Assert.Contains(traps[1].transform.parent, b.walls);
+			Assert.Equal(1f, Vector3.Distance(a.transform.position, b.transform.position), 3);
+
+			CombatHandler.currentPlayerActions = 99;
+			game.Do("press Mode");
+			for (int i = 0; i < 16 && !a.locked; i++)
+				game.Tap((i % 4 == 3 ? a : b).transform.position);
+			Assert.True(Vector3.Distance(traps[0].transform.position, traps[1].transform.position) < 0.5f);
+			Assert.True(a.locked && a.lockedForPlayer && b.locked && b.lockedForPlayer);
+			Assert.All(traps, t => Assert.Equal("active trap", t.GetComponent<SpriteRenderer>().sprite.name));
+
+			float angle = a.transform.eulerAngles.z;
+			int actions = CombatHandler.currentPlayerActions;
+			game.Tap(a.transform.position);
+			Assert.Equal(angle, a.transform.eulerAngles.z);
+			Assert.Equal(actions, CombatHandler.currentPlayerActions);
+		}
 	}
 }
