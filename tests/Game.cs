@@ -62,7 +62,31 @@ namespace Tests
 		/// <summary>A direction in which the next steps rooms from p exist and hold nobody.</summary>
 		public static Vector3 FreeLine(Vector3 p, int steps, params Vector3[] among)
 		{
-			return (among.Length > 0 ? among : Directions).First(d => Enumerable.Range(1, steps).All(k => RoomAt(p + d * k) && !RoomAt(p + d * k).content));
+			return (among.Length > 0 ? among : Directions).First(d => Enumerable.Range(1, steps).All(k => Free(p + d * k)));
+		}
+
+		static bool Free(Vector3 p)
+		{
+			Component[] pieces = { Object.FindObjectOfType<HealPool>(), Object.FindObjectOfType<Stairs>(),
+				Object.FindObjectOfType<Chest>(), Object.FindObjectOfType<ArtifactChest>() };
+			return RoomAt(p) && !RoomAt(p).content && pieces.All(c => !c || Vector3.Distance(c.transform.position, p) > 0.1f);
+		}
+
+		/// <summary>Puts the piece in an open neighbouring room and walks the hero into it.</summary>
+		public string Enter(Component piece)
+		{
+			Vector3 start = Hero.transform.position;
+			OpenAround(start);
+			Vector3 d = FreeLine(start, 1);
+			piece.transform.position = start + d;
+			return Tap(start + d);
+		}
+
+		/// <summary>Takes the stairs to the transition level.</summary>
+		public string NextFloor()
+		{
+			Enter(Object.FindObjectOfType<Stairs>());
+			return Do("press ActionButton");
 		}
 
 		/// <summary>Moves an enemy into the room at p (setting its position, as Blink does) and makes it the next to act.</summary>
