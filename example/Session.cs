@@ -161,12 +161,14 @@ namespace Example
 			for (int i = 0; i < count && !Ended; i++)
 			{
 				Host.Frame(Step);
+				// A scene loaded at the end of this frame is shown after its first frame.
 				if (Host.SceneLoads != sceneLoads)
 				{
 					sceneLoads = Host.SceneLoads;
 					output.WriteLine("Scene: " + Host.LoadedScene);
 				}
-				PrintTexts();
+				else
+					PrintTexts();
 				if (Host.QuitRequested)
 				{
 					output.WriteLine("Application quit");
