@@ -82,6 +82,17 @@ namespace Tests
 			return Tap(start + d);
 		}
 
+		/// <summary>Gives the hero the artifact of that type with its skill number index switched on, as the inventory does.</summary>
+		public T Activate<T>(System.Type artifactType, int index) where T : Skill
+		{
+			Inventory inventory = Hero.GetComponent<Inventory>();
+			Artifact artifact = ArtifactChest.allArtifacts.First(a => a.GetType() == artifactType);
+			inventory.ObtainArtifact(artifact);
+			inventory.ActivateArtifact(artifact, index);
+			Session.Frames(1);
+			return Hero.GetComponent<T>();
+		}
+
 		/// <summary>Takes the stairs to the transition level.</summary>
 		public string NextFloor()
 		{
@@ -91,9 +102,9 @@ namespace Tests
 
 		/// <summary>Moves an enemy into the room at p (setting its position, as Blink does) and makes it the next to act.</summary>
 		/// <remarks>It takes an enemy with one action that walks as walls let it, where there is one.</remarks>
-		public Enemy PlaceEnemy(Vector3 p)
+		public Enemy PlaceEnemy(Vector3 p, Enemy e = null)
 		{
-			Enemy e = CombatHandler.enemyQueue.OrderBy(x => x.maxActions > 1 || x.ignoreWalls).First();
+			e = e ?? CombatHandler.enemyQueue.OrderBy(x => x.maxActions > 1 || x.ignoreWalls).First();
 			e.transform.position = p;
 			ActsNext(e);
 			Session.Frames(1);
