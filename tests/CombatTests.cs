@@ -75,15 +75,11 @@ namespace Tests
 		public void AttackDealsDamageAndAKillPaysOnceFreesTheRoomAndLeavesOneCorpse()
 		{
 			Game game = new Game(seed: 3);
-			Character hero = game.Hero;
-			Vector3 start = hero.transform.position;
-			Game.OpenAround(start);
-			Vector3 d = Game.FreeLine(start, 1);
-			Character enemy = game.PlaceEnemy(start + d).GetComponent<Character>();
-			Assert.Same(enemy.transform, Game.RoomAt(start + d).content);
+			Character enemy = game.EnemyNextToHero(out Vector3 at);
+			Assert.Same(enemy.transform, Game.RoomAt(at).content);
 			int health = enemy.currentHealth;
 
-			string hit = game.Tap(start + d);
+			string hit = game.Tap(at);
 			Assert.Equal(health - 5, enemy.currentHealth);
 			Assert.Contains("Notificator/Message(Clone): 5", hit);
 			Assert.Contains(enemy.name + "/Health: " + (health - 5), hit);
@@ -92,10 +88,10 @@ namespace Tests
 			enemy.currentHealth = 3;
 			int reward = enemy.maxHealth + enemy.pureDamage * 2;
 			CombatHandler.currentPlayerActions = 3;
-			string kill = game.Tap(start + d);
+			string kill = game.Tap(at);
 			Assert.Equal(reward, CombatHandler.coins);
 			Assert.False(enemy);
-			Assert.Null(Game.RoomAt(start + d).content);
+			Assert.Null(Game.RoomAt(at).content);
 			Assert.DoesNotContain(enemy.GetComponent<Enemy>(), CombatHandler.enemyQueue);
 			Assert.Equal(3, CombatHandler.enemyQueue.Count);
 			Assert.Single(Host.LiveObjects(), g => g.name == "Corpse(Clone)");

@@ -111,6 +111,15 @@ namespace Tests
 			return e;
 		}
 
+		/// <summary>Opens the rooms around the hero and places an enemy (by default one that walks as walls let it) next to it.</summary>
+		public Character EnemyNextToHero(out Vector3 at, Enemy which = null)
+		{
+			Vector3 start = Hero.transform.position;
+			OpenAround(start);
+			at = start + FreeLine(start, 1);
+			return PlaceEnemy(at, which).GetComponent<Character>();
+		}
+
 		public static void ActsNext(Enemy e)
 		{
 			CombatHandler.enemyQueue.Remove(e);

@@ -6,20 +6,12 @@ namespace Tests
 {
 	public class PassiveTests
 	{
-		static Character Adjacent(Game game, out Vector3 at, Enemy which = null)
-		{
-			Vector3 start = game.Hero.transform.position;
-			Game.OpenAround(start);
-			at = start + Game.FreeLine(start, 1);
-			return game.PlaceEnemy(at, which).GetComponent<Character>();
-		}
-
 		[Fact]
 		public void CriticalHitQuickAttackAndDarkRitualChangeTheHerosAttacks()
 		{
 			Game game = new Game(seed: 8);
 			Character hero = game.Hero;
-			Character enemy = Adjacent(game, out Vector3 at);
+			Character enemy = game.EnemyNextToHero(out Vector3 at);
 			enemy.maxHealth = enemy.currentHealth = 100;
 			hero.GetComponent<CriticalHit>().chance = 101;
 			hero.GetComponent<Adrenaline>().damagePerEnemy = 0;
@@ -48,7 +40,7 @@ namespace Tests
 			foreach (bool evade in new[] { true, false })
 			{
 				Game game = new Game(seed: 8);
-				Character enemy = Adjacent(game, out _);
+				Character enemy = game.EnemyNextToHero(out _);
 				if (evade)
 					game.Activate<Evasion>(typeof(ShredBox), 0).chance = 101;
 				else
@@ -72,7 +64,7 @@ namespace Tests
 
 			Retaliation retaliation = Object.FindObjectOfType<Retaliation>();
 			retaliation.damageReturn = 1;
-			Adjacent(game, out Vector3 at, retaliation.GetComponent<Enemy>());
+			game.EnemyNextToHero(out Vector3 at, retaliation.GetComponent<Enemy>());
 			CombatHandler.currentPlayerActions = 10;
 			game.Tap(at);
 			// The hit and Adrenaline's follow-up hit (of 0 here) each draw the whole 5 back.
@@ -122,7 +114,7 @@ namespace Tests
 		{
 			Game game = new Game(seed: 8);
 			Enemy[] abominations = Object.FindObjectsOfType<UndeadAbomination>().Select(u => u.GetComponent<Enemy>()).ToArray();
-			Character first = Adjacent(game, out Vector3 at, abominations[0]);
+			Character first = game.EnemyNextToHero(out Vector3 at, abominations[0]);
 			Vector3 side = at + Game.FreeLine(at, 1, Game.Directions.Where(q => Vector3.Distance(at + q, game.Hero.transform.position) > 1.1f).ToArray());
 			Game.OpenAround(at);
 			Character eater = game.PlaceEnemy(side, abominations[1]).GetComponent<Character>();

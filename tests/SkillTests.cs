@@ -72,12 +72,11 @@ namespace Tests
 			game.Activate<Barricade>(typeof(DefenderShield), 1);
 			Character hero = game.Hero;
 			Vector3 start = hero.transform.position;
-			Game.OpenAround(start);
-			Vector3 d = Game.FreeLine(start, 1);
-			Enemy enemy = game.PlaceEnemy(start + d);
-			int damage = enemy.GetComponent<Character>().pureDamage;
+			Character enemy = game.EnemyNextToHero(out Vector3 at);
+			Vector3 d = at - start;
+			int damage = enemy.pureDamage;
 			game.Do("press Skill2");
-			game.Tap(start + d + new Vector3(0.4f, 0.4f));
+			game.Tap(at + new Vector3(0.4f, 0.4f));
 			game.Do("press EndTurn");
 			Assert.Equal(20 - damage + (int)(damage * 0.75f), hero.currentHealth);
 
@@ -85,7 +84,7 @@ namespace Tests
 			game.Tap(start + away);
 			game.Tap(start);
 			int health = hero.currentHealth;
-			Game.ActsNext(enemy);
+			Game.ActsNext(enemy.GetComponent<Enemy>());
 			game.Do("press EndTurn");
 			Assert.Equal(health - damage, hero.currentHealth);
 		}

@@ -13,9 +13,7 @@ namespace Tests
 		{
 			Game game = new Game(seed: 3);
 			Character hero = game.Hero;
-			Vector3 start = hero.transform.position;
-			Game.OpenAround(start);
-			Enemy enemy = game.PlaceEnemy(start + Game.FreeLine(start, 1));
+			Enemy enemy = game.EnemyNextToHero(out _).GetComponent<Enemy>();
 			int damage = enemy.GetComponent<Character>().pureDamage;
 			Button endTurn = Game.Named<Button>("EndTurn");
 			endTurn.onClick.Invoke();
@@ -85,9 +83,7 @@ namespace Tests
 		{
 			Game game = new Game(seed: 3);
 			Character hero = game.Hero;
-			Vector3 start = hero.transform.position;
-			Game.OpenAround(start);
-			game.PlaceEnemy(start + Game.FreeLine(start, 1));
+			game.EnemyNextToHero(out _);
 			hero.currentHealth = 1;
 			Assert.DoesNotContain("button Restart", game.Do("show Restart"));
 			game.Do("press EndTurn");
