@@ -26,6 +26,8 @@ namespace Tests
 			game.Do("press Cancel");
 			Assert.Null(PlayerInput.targetSkill);
 			Assert.Contains("button Skill2\n", game.Do("show button"));
+			game.Do("enable MouseControl", "press Skill2", "rclick 0 0");
+			Assert.Null(PlayerInput.targetSkill);
 		}
 
 		[Fact]
