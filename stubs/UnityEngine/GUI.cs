@@ -37,7 +37,6 @@ namespace UnityEngine
 		{
 			public string kind, text;
 			public bool enabled;
-			public Rect rect;
 		}
 
 		static string clickText;
@@ -76,7 +75,7 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			Drawn.Add(new Control { kind = "button", text = text, enabled = enabled, rect = position });
+			Drawn.Add(new Control { kind = "button", text = text, enabled = enabled });
 			if (clickText != text || ++seen != clickIndex)
 				return false;
 			clickText = null;
@@ -86,7 +85,7 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
-			Drawn.Add(new Control { kind = "label", text = text, enabled = enabled, rect = position });
+			Drawn.Add(new Control { kind = "label", text = text, enabled = enabled });
 		}
 	}
 }

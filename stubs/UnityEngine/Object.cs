@@ -93,8 +93,6 @@ namespace UnityEngine
 			components.Add(transform);
 		}
 
-		public GameObject gameObject { get { return this; } }
-
 		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
@@ -187,8 +185,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
+		internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 position

@@ -78,7 +78,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform { get { return collider ? collider.transform : null; } }
 
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
@@ -110,10 +109,9 @@ namespace UnityEngine
 
 		static RaycastHit2D[] Segment(Vector2 a, Vector2 b, int layerMask)
 		{
-			float length = Vector2.Distance(a, b);
 			return Candidates(layerMask).Select(c => (c, t: c.Enter(a, b))).Where(h => h.t.HasValue)
 				.OrderBy(h => h.t.Value).ThenBy(h => h.c.serial)
-				.Select(h => new RaycastHit2D { collider = h.c, distance = h.t.Value * length }).ToArray();
+				.Select(h => new RaycastHit2D { collider = h.c }).ToArray();
 		}
 
 		public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers)
@@ -140,7 +138,7 @@ namespace UnityEngine
 					return h.c.Enter(p, p).HasValue;
 				})
 				.OrderBy(h => h.t).ThenBy(h => h.c.serial)
-				.Select(h => new RaycastHit2D { collider = h.c, distance = h.t }).ToArray();
+				.Select(h => new RaycastHit2D { collider = h.c }).ToArray();
 		}
 
 		public static RaycastHit2D GetRayIntersection(Ray ray, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
