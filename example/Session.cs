@@ -56,15 +56,10 @@ namespace Example
 			switch (verb)
 			{
 				case "tap":
-					Input.FeedTouch(TouchPhase.Began, Screen2(a, 0));
-					Frames(1);
-					Input.FeedTouch(TouchPhase.Ended, Screen2(a, 0));
-					Frames(CommandFrames - 1);
-					break;
 				case "swipe":
 					Input.FeedTouch(TouchPhase.Began, Screen2(a, 0));
 					Frames(1);
-					Input.FeedTouch(TouchPhase.Ended, Screen2(a, 2));
+					Input.FeedTouch(TouchPhase.Ended, Screen2(a, verb == "tap" ? 0 : 2));
 					Frames(CommandFrames - 1);
 					break;
 				case "click":

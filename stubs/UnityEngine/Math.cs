@@ -71,7 +71,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
 		// Approximate, as in the engine: equal when the difference is under 1e-5.
@@ -151,7 +150,6 @@ namespace UnityEngine
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 	}
