@@ -43,7 +43,7 @@ public class Adrenaline : OffensiveSkill {
 		RaycastHit2D hit = Physics2D.Linecast(transform.position, enemy.transform.position,
 		                                      (1 << LayerMask.NameToLayer("wall")) | (1 << LayerMask.NameToLayer("enemy")));
 		gameObject.layer = currentLayer;
-		if(!hit.collider) {
+		if(!hit.collider || hit.transform == enemy.transform) {
 			return true;
 		}
 		return false;

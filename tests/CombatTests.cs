@@ -77,6 +77,8 @@ namespace Tests
 			Game game = new Game(seed: 3);
 			Character enemy = game.EnemyNextToHero(out Vector3 at);
 			Assert.Same(enemy.transform, Game.RoomAt(at).content);
+			// Adrenaline's bonus is left to its own test.
+			game.Hero.GetComponent<Adrenaline>().damagePerEnemy = 0;
 			int health = enemy.currentHealth;
 
 			string hit = game.Tap(at);

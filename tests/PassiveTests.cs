@@ -35,6 +35,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AdrenalineAddsAShareOfDamageForEachEnemyInSight()
+		{
+			Game game = new Game(seed: 8);
+			Character hero = game.Hero;
+			hero.GetComponent<CriticalHit>().chance = 0;
+			Vector3 start = hero.transform.position;
+			Character enemy = game.EnemyNextToHero(out Vector3 at);
+			Enemy attacked = enemy.GetComponent<Enemy>();
+			Vector3 d = Game.FreeLine(start, 1, Game.Directions.Where(q => start + q != at).ToArray());
+			Enemy seen = game.PlaceEnemy(start + d, CombatHandler.enemyQueue.First(e => e != attacked));
+			// The others stand off both of the hero's axes, out of sight.
+			foreach (Enemy other in CombatHandler.enemyQueue.Except(new[] { attacked, seen }).ToList())
+				other.transform.position = start + new Vector3(40, 50) * (1 + CombatHandler.enemyQueue.IndexOf(other));
+			enemy.maxHealth = enemy.currentHealth = 100;
+			game.Tap(at);
+			Assert.Equal(100 - hero.pureDamage - (int)(2 * 0.1f * hero.pureDamage), enemy.currentHealth);
+		}
+
+		[Fact]
 		public void EvasionUndoesAHitAndBlockGivesBackPartOfIt()
 		{
 			foreach (bool evade in new[] { true, false })
@@ -67,7 +86,7 @@ namespace Tests
 			game.EnemyNextToHero(out Vector3 at, retaliation.GetComponent<Enemy>());
 			CombatHandler.currentPlayerActions = 10;
 			game.Tap(at);
-			// The hit and Adrenaline's follow-up hit (of 0 here) each draw the whole 5 back.
+			// The hit and Adrenaline's follow-up hit each draw the whole 5 back.
 			Assert.Equal(10, game.Hero.currentHealth);
 		}
 
