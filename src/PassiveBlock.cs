@@ -32,7 +32,7 @@ public class PassiveBlock : DefensiveSkill {
 			// Blocking is applied after the fact by restoring health, e.g. pureDamage 20 at 0.3
 			// gives 6 back.
 			character.currentHealth += (int) (damageDealer.pureDamage * (damageBlock));
-			damageDealer.additionalMessage += ((int) (damageDealer.pureDamage * (damageBlock))).ToString() + " (blocked)";
+			damageDealer.additionalMessage += " " + ((int) (damageDealer.pureDamage * (damageBlock))).ToString() + " (blocked)";
 		}
 	}
 }

@@ -67,7 +67,8 @@ namespace Tests
 				string turn = game.Do("press EndTurn");
 				int damage = enemy.pureDamage;
 				Assert.Equal(evade ? 20 : 20 - damage + (int)(damage * 0.3f), game.Hero.currentHealth);
-				Assert.Contains(evade ? "0 (evaded) (red)" : (int)(damage * 0.3f) + " (blocked) (red)", turn);
+				int blocked = (int)(damage * 0.3f);
+				Assert.Contains(evade ? "0 (evaded) (red)" : ": " + (damage - blocked) + " " + blocked + " (blocked) (red)", turn);
 			}
 		}
 
