@@ -65,9 +65,8 @@ namespace Tests
 				else
 					game.Activate<PassiveBlock>(typeof(DefenderShield), 0).blockChance = 1;
 				string turn = game.Do("press EndTurn");
-				int damage = enemy.pureDamage;
-				Assert.Equal(evade ? 20 : 20 - damage + (int)(damage * 0.3f), game.Hero.currentHealth);
-				int blocked = (int)(damage * 0.3f);
+				int damage = enemy.pureDamage, blocked = (int)(damage * 0.3f);
+				Assert.Equal(evade ? 20 : 20 - damage + blocked, game.Hero.currentHealth);
 				Assert.Contains(evade ? "0 (evaded) (red)" : ": " + (damage - blocked) + " " + blocked + " (blocked) (red)", turn);
 			}
 		}
