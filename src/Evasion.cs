@@ -23,7 +23,8 @@ public class Evasion : DefensiveSkill {
 		if (!damageDealer) {
 			return;
 		}
-		// Only a drop in health counts as a hit; a heal leaves the stored value alone.
+		// Only a drop in health counts as a hit. The stored value is taken after every hit, so a heal
+		// before the next one is not undone by an evasion.
 		if (health > character.currentHealth) {
 			int rand = Random.Range (1, 101);
 			// Strict check gives 14% with chance 15, and blocked hits are never evaded.
@@ -31,7 +32,7 @@ public class Evasion : DefensiveSkill {
 				character.currentHealth = health;
 				damageDealer.additionalMessage += " (evaded)";
 			}
-			health = character.currentHealth;
 		}
+		health = character.currentHealth;
 	}
 }

@@ -69,6 +69,18 @@ namespace Tests
 				Assert.Equal(evade ? 20 : 20 - damage + blocked, game.Hero.currentHealth);
 				Assert.Contains(evade ? "0 (evaded) (red)" : ": " + (damage - blocked) + " " + blocked + " (blocked) (red)", turn);
 			}
+
+			// After a heal, an evaded hit brings back the health from just before it.
+			Game healed = new Game(seed: 8);
+			Character hero = healed.Hero, attacker = healed.EnemyNextToHero(out _);
+			Evasion evasion = healed.Activate<Evasion>(typeof(ShredBox), 0);
+			evasion.chance = 0;
+			hero.TakeDamage(5, attacker, true);
+			hero.currentHealth = hero.maxHealth; // as the heal pool does
+			hero.TakeDamage(2, attacker, true);
+			evasion.chance = 101;
+			hero.TakeDamage(6, attacker, true);
+			Assert.Equal(hero.maxHealth - 2, hero.currentHealth);
 		}
 
 		[Fact]
