@@ -95,6 +95,8 @@ public class Enemy : MonoBehaviour {
 				}
 			}
 			else {
+				// A room the enemy may not turn is forgotten, so roaming picks another one.
+				suspiciousRoom = null;
 				RandomRoaming ();
 			}
 

@@ -53,6 +53,15 @@ namespace Tests
 			game.Do("press EndTurn");
 			Assert.Equal(start + d, enemy.transform.position);
 			Assert.Same(enemy.transform, Game.RoomAt(start + d).content);
+
+			// Once that room is locked the enemy turns it no more and roams elsewhere.
+			Room locked = Game.RoomAt(start);
+			locked.locked = true;
+			float z = locked.transform.eulerAngles.z;
+			Game.ActsNext(enemy);
+			game.Do("press EndTurn");
+			Assert.Equal(z, locked.transform.eulerAngles.z);
+			Assert.Equal(1f, Vector3.Distance(start + d, enemy.transform.position), 3);
 		}
 
 		[Fact]
