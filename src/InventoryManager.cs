@@ -119,7 +119,8 @@ public class InventoryManager:MonoBehaviour
 		// A reroll costs the worth of the artifact being replaced.
 		CombatHandler.coins -= sold.worth;
 
-		UpdateArtifactData(selectedItem);
+		// The replacement takes the last slot, and the selection follows it there.
+		UpdateArtifactData(inventory.items.Count - 1);
 	}
 
 	void GetSkillData(Artifact artifact, int index, ref string skillName, ref string skillDesc)
