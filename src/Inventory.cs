@@ -70,6 +70,7 @@ public class Inventory : MonoBehaviour {
 
             ActiveSkill skillToRemove = hero.activeSkills[index];
             hero.activeSkills.Remove(skillToRemove);
+            Destroy(skillToRemove);
         }
         else
         {
