@@ -107,6 +107,9 @@ public class InventoryManager:MonoBehaviour
 
 	public void RerollArtifact()
 	{
+		// With every artifact owned there is none to draw, and the old one would be lost.
+		if(notOwnedItems.Count == 0)
+			return;
 		Artifact sold = inventory.items[selectedItem];
 		inventory.items.Remove(sold);
 		// The replacement is drawn before the old artifact goes back into the pool, so a reroll

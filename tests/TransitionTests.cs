@@ -93,6 +93,15 @@ namespace Tests
 			Assert.Empty(inventory.items);
 			Assert.Equal(60, CombatHandler.coins);
 			Assert.Contains("button NextLevel", game.Do("press Close", "show NextLevel"));
+
+			// With every artifact owned a reroll has nothing to draw and keeps the artifact.
+			game = AtTransition(out hero, ArtifactChest.allArtifacts.Select(a => a.GetType()).ToArray());
+			inventory = hero.GetComponent<Inventory>();
+			game.Do("press Inventory", "press Item0");
+			CombatHandler.coins = 100;
+			game.Do("wait 0.05", "press Reroll");
+			Assert.Equal(6, inventory.items.Count);
+			Assert.Equal(100, CombatHandler.coins);
 		}
 
 		[Fact]
