@@ -33,7 +33,8 @@ public class Barricade : TargetSkill {
 			// The block lasts while the hero stays here; TurnAction ends it once the hero moves.
 			blockPosition = transform.position;
 			Character.processTurn += TurnAction;
-			// Subscribes on every successful cast; each cast adds another handler.
+			// A cast while the block stands keeps a single handler.
+			character.processTakingDamage -= DefenseAction;
 			character.processTakingDamage += DefenseAction;
 			return true;
 		}

@@ -77,8 +77,9 @@ namespace Tests
 			Character enemy = game.EnemyNextToHero(out Vector3 at);
 			Vector3 d = at - start;
 			int damage = enemy.pureDamage;
-			game.Do("press Skill2");
-			game.Tap(at + new Vector3(0.4f, 0.4f));
+			// A second cast while the block stands does not block twice.
+			for (int cast = 0; cast < 2; cast++)
+				game.Do("press Skill2", "tap " + Game.At(at + new Vector3(0.4f, 0.4f)));
 			game.Do("press EndTurn");
 			Assert.Equal(20 - damage + (int)(damage * 0.75f), hero.currentHealth);
 
