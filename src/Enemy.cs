@@ -136,7 +136,7 @@ public class Enemy : MonoBehaviour {
 					continue;
 				}
 				RaycastHit2D ifWallBetween = Physics2D.Raycast ((Vector2)transform.position, (Vector2)rayHit.transform.position - (Vector2)transform.position, 1, 1 << LayerMask.NameToLayer ("wall"));
-				if (ifWallBetween.collider && ifWallBetween.transform.parent == rayHit.transform && ifWallBetween.transform.parent.GetComponent<Room>().locked) {
+				if (ifWallBetween.collider && ifWallBetween.transform.parent.GetComponent<Room>().locked) {
 					continue;
 				}
 				if (roomsHistory.Contains (rayHit.transform)) {

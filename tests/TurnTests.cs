@@ -85,6 +85,18 @@ namespace Tests
 			game.Do("press EndTurn");
 			Assert.Equal(1f, Vector3.Distance(at, enemy.transform.position), 3);
 			Assert.Same(enemy.GetComponent<Character>().currentRoom, Game.RoomAt(enemy.transform.position));
+
+			// Walled in a locked room of its own, it turns nothing and stays.
+			Vector3 p = enemy.transform.position;
+			Game.OpenAround(p);
+			Room own = Game.RoomAt(p);
+			own.GenerateDungeon(15);
+			own.locked = true;
+			float z = own.transform.eulerAngles.z;
+			Game.ActsNext(enemy);
+			game.Do("press EndTurn");
+			Assert.Equal(z, own.transform.eulerAngles.z);
+			Assert.Equal(p, enemy.transform.position);
 		}
 
 		[Fact]
