@@ -79,7 +79,10 @@ namespace Tests
 			int damage = enemy.pureDamage;
 			// A second cast while the block stands does not block twice.
 			for (int cast = 0; cast < 2; cast++)
-				game.Do("press Skill2", "tap " + Game.At(at + new Vector3(0.4f, 0.4f)));
+			{
+				game.Do("press Skill2");
+				game.Tap(at + new Vector3(0.4f, 0.4f));
+			}
 			game.Do("press EndTurn");
 			Assert.Equal(20 - damage + (int)(damage * 0.75f), hero.currentHealth);
 
