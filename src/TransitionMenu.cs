@@ -20,7 +20,7 @@ public class TransitionMenu : MonoBehaviour {
 
 		// If no Player-tagged object exists, a hero is spawned from heroPrefab, so hero is set
 		// before its position is used.
-		TestMethod();
+		SpawnHeroIfMissing();
 		hero.transform.position = new Vector2(2f, 2f);
 		// The UI scale is relative to a 480-pixel screen height. For example, 960 pixels gives
 		// scale 2 and a gap of twice commonGap.
@@ -41,7 +41,7 @@ public class TransitionMenu : MonoBehaviour {
 		gameObject.SetActive(false);
 	}
 
-	void TestMethod()
+	void SpawnHeroIfMissing()
 	{
 		if (!hero)
 		{
