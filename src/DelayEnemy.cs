@@ -21,7 +21,7 @@ public class DelayEnemy : TargetSkill {
 
 	public override bool CanUseSkill () {
 		base.CanUseSkill ();
-		return CombatHandler.essence >= 2;
+		return CombatHandler.essence >= cost;
 	}
 
 	public override bool AffectTarget (Vector3 pos) {

@@ -19,7 +19,7 @@ public class Greed : PassiveSkill {
 
 	void Update () {
 		// 5% rounded down: 45 coins give +2.
-		int bonus = (int)((CombatHandler.coins) * 0.05f);
+		int bonus = (int)(CombatHandler.coins * multiplier);
 		character.pureDamage = baseDamage + bonus;
 	}
 }

@@ -26,8 +26,8 @@ public class Regeneration : TurnSkill {
 		if ((transform.CompareTag ("Player") && CombatHandler.currentPlayerActions > 0 && CombatHandler.enemyQueue.Count > 0) || 
 			(!transform.CompareTag ("Player") &&  enemy != null && CombatHandler.enemyQueue.IndexOf (enemy) == 0)) {
 			if (character.currentHealth < character.maxHealth) {
-				character.currentHealth += 1;
-				Notificator.AddNewNotify (1, character.transform.position, Color.green);
+				character.currentHealth += regenerationRate;
+				Notificator.AddNewNotify (regenerationRate, character.transform.position, Color.green);
 			}
 		}
 	}
