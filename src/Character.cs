@@ -65,8 +65,7 @@ public class Character : MonoBehaviour
 
         //Finding all passive skills, which attached to game object
         //and add them to list
-        PassiveSkill[] temp_skills = GetComponents<PassiveSkill>();
-        foreach (PassiveSkill skill in temp_skills)
+        foreach (PassiveSkill skill in GetComponents<PassiveSkill>())
         {
             passiveSkills.Add(skill);
         }
@@ -74,8 +73,7 @@ public class Character : MonoBehaviour
 
         //Finding all active skills, which attached to game object
         //and add them to list
-        ActiveSkill[] temp_active_skills = GetComponents<ActiveSkill>();
-        foreach (ActiveSkill skill in temp_active_skills)
+        foreach (ActiveSkill skill in GetComponents<ActiveSkill>())
         {
             activeSkills.Add(skill);
         }

@@ -23,7 +23,7 @@ public class PassiveBlock : DefensiveSkill {
 		base.DefenseAction (damageDealer);
 		// Range(0, 100) gives 0..99, so the roll is 0.00..0.99 and blockChance 0.3 blocks 30 of
 		// 100 rolls.
-		float currentBlock = (float) Random.Range(0, 100)/(float)100;
+		float currentBlock = (float) Random.Range(0, 100)/100;
 		// An evaded hit has nothing to block, so the message check keeps health from being
 		// refunded for it.
 		if(currentBlock < blockChance && 

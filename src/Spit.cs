@@ -14,9 +14,8 @@ public class Spit : TurnSkill {
 		base.InitSkill ();
 		hero = GameObject.FindGameObjectWithTag ("Player").GetComponent<Character> ();
 		enemy = GetComponent<Enemy> ();
-		Transform obj = Resources.Load<Transform> ("Prefabs/projectilePrefab");
 		// The projectile is spawned far off at (100,100) and moved into place when fired.
-		projectile = Instantiate (obj, new Vector2 (100, 100), Quaternion.identity);
+		projectile = Instantiate (Resources.Load<Transform> ("Prefabs/projectilePrefab"), new Vector2 (100, 100), Quaternion.identity);
 		spitProjectile = projectile.GetComponent<SpitProjectile> ();
 	}
 
