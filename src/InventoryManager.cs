@@ -110,17 +110,17 @@ public class InventoryManager:MonoBehaviour
 		// With every artifact owned there is none to draw, and the old one would be lost.
 		if(notOwnedItems.Count == 0)
 			return;
-		Artifact sold = inventory.items[selectedItem];
-		inventory.items.Remove(sold);
+		Artifact replaced = inventory.items[selectedItem];
+		inventory.items.Remove(replaced);
 		// The replacement is drawn before the old artifact goes back into the pool, so a reroll
 		// can never return the same artifact.
 		int rand = Random.Range(0, notOwnedItems.Count);
 		inventory.ObtainArtifact(notOwnedItems[rand]);
 		notOwnedItems.RemoveAt(rand);
-		notOwnedItems.Add(sold);
+		notOwnedItems.Add(replaced);
 
 		// A reroll costs the worth of the artifact being replaced.
-		CombatHandler.coins -= sold.worth;
+		CombatHandler.coins -= replaced.worth;
 
 		// The replacement takes the last slot, and the selection follows it there.
 		UpdateArtifactData(inventory.items.Count - 1);
