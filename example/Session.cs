@@ -57,14 +57,14 @@ namespace Example
 			{
 				case "tap":
 				case "swipe":
-					Input.FeedTouch(TouchPhase.Began, Screen2(a, 0));
+					Input.FeedTouch(TouchPhase.Began, ScreenPoint(a, 0));
 					Frames(1);
-					Input.FeedTouch(TouchPhase.Ended, Screen2(a, verb == "tap" ? 0 : 2));
+					Input.FeedTouch(TouchPhase.Ended, ScreenPoint(a, verb == "tap" ? 0 : 2));
 					Frames(CommandFrames - 1);
 					break;
 				case "click":
 				case "rclick":
-					Input.FeedMouse(verb == "click" ? 0 : 1, Screen2(a, 0));
+					Input.FeedMouse(verb == "click" ? 0 : 1, ScreenPoint(a, 0));
 					Frames(CommandFrames);
 					break;
 				case "key":
@@ -111,7 +111,7 @@ namespace Example
 		}
 
 		/// <summary>A world point given as two numbers, as a screen point through Camera.main.</summary>
-		static Vector2 Screen2(string[] a, int at)
+		static Vector2 ScreenPoint(string[] a, int at)
 		{
 			Vector3 world = new Vector3(float.Parse(a[at], CultureInfo.InvariantCulture), float.Parse(a[at + 1], CultureInfo.InvariantCulture));
 			return Camera.main.WorldToScreenPoint(world);
